@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class ScreenNames
+{
+	
+	public static string MAIN_MENU = "MainMenu";
+	public static string LEVEL_SELECT = "LevelSelect";
+	public static string EXIT_SCREEN = "Exit";
+	
+	/// <summary>
+	/// Prefix only. Callers append the level number, so 2 gives Level2.
+	/// </summary>
+	public static string LEVEL_ = "Level";
+}
