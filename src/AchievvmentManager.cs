@@ -42,6 +42,7 @@ public class Achivment : Singleton<Achivment>
                       <string name=""achievement_completed_perfect_level_4"">YOUR_ACHIEVEMENT_ID_12</string>
                       <string name=""achievement_completed_perfect_level_5"">YOUR_ACHIEVEMENT_ID_13</string>
                       <string name=""achievement_completed_perfect_level_6"">YOUR_ACHIEVEMENT_ID_14</string>
+                      <string name=""achievement_completed_perfect_level_7"">YOUR_ACHIEVEMENT_ID_28</string>
                       <string name=""achievement_completed_perfect_all"">YOUR_ACHIEVEMENT_ID_15</string>
                       <string name=""achievement_5000_of_gold"">YOUR_ACHIEVEMENT_ID_16</string>
                       <string name=""achievement_7500_of_gold"">YOUR_ACHIEVEMENT_ID_17</string>

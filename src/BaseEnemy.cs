@@ -32,6 +32,7 @@ public class BaseEnemy : MonoBehaviour
     protected virtual void Start()
     {
         mainboxCollider = this.GetComponent<BoxCollider>();
+        enemyrigibody = this.GetComponent<Rigidbody>();
 
         frontSensor = frontSensorGO.GetComponent<EnemySensor>();
         deadZoneSensor = deadZoneSensorGO.GetComponent<EnemySensor>();

@@ -15,7 +15,7 @@ public class LevelSelect : MonoBehaviour {
 	
 	public void play_level( int level_number)
 	{
-		// Builds the screen name from the number: 3 loads Level3.
+		// Builds the screen name from the number: 3 loads level_3.
 		sceneManager.LoadScreen(ScreenNames.LEVEL_+ level_number);
 	}
 }

@@ -10,8 +10,7 @@ public class OptionsPannel : MonoBehaviour {
 	public Text soundButtonText;
 
 	/// <summary>
-	/// Static, so the mute state carries over between panels while the stored slider values do not;
-	/// a new panel whose state is muted restores 0.
+	/// Static, so the mute state and the values stored before muting carry over between panels.
 	/// </summary>
 	private static bool _music_status = false;
 	private static bool _sound_status = false;
@@ -19,8 +18,8 @@ public class OptionsPannel : MonoBehaviour {
 	public Slider mainMusicSlider;
 	public Slider mainSoundSlider;
 
-	private float musicValueAux;
-	private float soundValueAux;
+	private static float musicValueAux;
+	private static float soundValueAux;
 	
 	void Start() {
 

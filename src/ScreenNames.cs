@@ -8,7 +8,7 @@ public class ScreenNames
 	public static string EXIT_SCREEN = "Exit";
 	
 	/// <summary>
-	/// Prefix only. Callers append the level number, so 2 gives Level2.
+	/// Prefix only. Callers append the level number, so 2 gives level_2.
 	/// </summary>
-	public static string LEVEL_ = "Level";
+	public static string LEVEL_ = "level_";
 }

@@ -302,6 +302,8 @@ public class WellDone : MonoBehaviour {
 	}
 
 	public void play_next (){
+		Singleton<ScoreManager>.Instance.score.fixStatus ();
+		Singleton<ScoreManager>.Instance.score.saveStatus ();
 		sceneManager.SetLevelAsFinished(Application.loadedLevelName);
 		sceneManager.LoadNextLevel ();
 	}

@@ -94,11 +94,11 @@ public class CarController : MonoBehaviour {
 				}
 
 				if (_left) {
-			_carRigidbody.AddTorque(-TORQUE_SPIN_FORCE);
+			_carRigidbody.AddTorque(TORQUE_SPIN_FORCE);
 				}
 
 				if (_right) {
-			_carRigidbody.AddTorque(TORQUE_SPIN_FORCE);
+			_carRigidbody.AddTorque(-TORQUE_SPIN_FORCE);
 				}
 				#endregion
 
