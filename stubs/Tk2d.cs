@@ -38,6 +38,8 @@ public class tk2dSpriteAnimator : Behaviour
     public Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip> AnimationCompleted;
 
     private tk2dSpriteAnimationClip current;
+
+    public tk2dSpriteAnimationClip CurrentClip { get { return current; } }
     private float clipTime;
     private bool playing, begun;
 
