@@ -16,7 +16,10 @@ public static class Program
 		Engine.LoadScene(ScreenNames.MAIN_MENU);
 		string line;
 		while (!Engine.quit && (line = Console.ReadLine()) != null && line.Trim() != "quit")
-			Run(line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
+		{
+			try { Run(line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)); }
+			catch (Exception e) { Console.WriteLine("cannot run " + line + ": " + e.Message); }
+		}
 		PlayerPrefs.Save();
 	}
 
