@@ -123,8 +123,6 @@ namespace UnityEngine
             }
             return found.ToArray();
         }
-
-        public void SendMessage(string methodName, object value = null) { Engine.Send(this, methodName, value); }
     }
 
     public class Component : Object
