@@ -116,12 +116,11 @@ namespace UnityEngine
     {
         public Vector2 velocity;
         public float angularVelocity;
-        public float mass = 1f;
-        public float inertia = 1f;
 
-        public void AddForce(Vector2 force) { velocity = velocity + force * (Time.fixedDeltaTime / mass); }
+        // A body of unit mass and inertia, pushed for one fixed step.
+        public void AddForce(Vector2 force) { velocity = velocity + force * Time.fixedDeltaTime; }
 
-        public void AddTorque(float torque) { angularVelocity += torque * Time.fixedDeltaTime / inertia; }
+        public void AddTorque(float torque) { angularVelocity += torque * Time.fixedDeltaTime; }
 
         internal override string Show() { return "velocity " + velocity + " angular " + angularVelocity.ToString(CultureInfo.InvariantCulture); }
     }
