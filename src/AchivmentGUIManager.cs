@@ -12,10 +12,10 @@ public class AchivmentGUIManager: MonoBehaviour
 		
 	Item aux_achivment = null;
 	/// <summary>
-	/// Static and null until Start creates it. Being a stack, the most recently pushed achievement
-	/// is shown first.
+	/// Static and created once, so an achievement pushed before Start is kept until shown. Being a
+	/// stack, the most recently pushed achievement is shown first.
 	/// </summary>
-	public static Stack<Item> achivment = null;
+	public static Stack<Item> achivment = new Stack<Item>();
 	
 	public GameObject achivment_pannel;
 	
@@ -64,7 +64,6 @@ public class AchivmentGUIManager: MonoBehaviour
 	void Start()
 	{
 		enter_on_screen = achivment_pannel.GetComponent<Animation>();
-		achivment = new Stack<Item>();
 		moving_gui_achivment = false;
 	}
 	

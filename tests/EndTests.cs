@@ -105,7 +105,6 @@ public class EndTests
 	public void AchievementObserversStoreOnlyTheirOwnNamesAndNeverTwice()
 	{
 		Game.Load("MainMenu");
-		AchivmentGUIManager.achivment = new Stack<Item>();
 		const string GOLD = "achievement_5000_of_gold";
 		AchievementCash cash = new AchievementCash(new Dictionary<string, Item> { { GOLD, new Item("ID_16", GOLD) } });
 		cash.onNotify("achievement_completed_level_1");

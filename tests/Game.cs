@@ -28,6 +28,7 @@ static class Game
 		score.setUp();
 		score.total_monkeys = score.total_ninjas = score.total_astronauts = score.total_mimos = score.total_pirates = 0;
 		Singleton<VolumeManager>.Instance.volume.setUp();
+		AchivmentGUIManager.achivment.Clear();
 		foreach (FieldInfo f in typeof(Achivment).GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
 			if (f.GetValue(Singleton<Achivment>.Instance) is Dictionary<string, Item> list)
 				foreach (Item item in list.Values) item.status = false;
