@@ -33,22 +33,22 @@ public class Coin : CollectableItem
 
         // Thresholds use saved plus level gold; at 4950 saved, a 100 coin makes 5050 and passes
         // only 5000.
-        if (Singleton<ScoreManager>.Instance.score.totalGold + Singleton<ScoreManager>.Instance.score.levelGold >= 5000)
+        if (Singleton<ScoreManager>.Instance.score.totalGold + Singleton<ScoreManager>.Instance.score.levelGold >= AchivmentList.GOLD_A_AMOUNT)
         {
             Singleton<Achivment>.Instance.doNotify("achievement_5000_of_gold");
         }
 
-        if (Singleton<ScoreManager>.Instance.score.totalGold + Singleton<ScoreManager>.Instance.score.levelGold >= 7500)
+        if (Singleton<ScoreManager>.Instance.score.totalGold + Singleton<ScoreManager>.Instance.score.levelGold >= AchivmentList.GOLD_B_AMOUNT)
         {
             Singleton<Achivment>.Instance.doNotify("achievement_7500_of_gold");
         }
 
-        if (Singleton<ScoreManager>.Instance.score.totalGold + Singleton<ScoreManager>.Instance.score.levelGold >= 10000)
+        if (Singleton<ScoreManager>.Instance.score.totalGold + Singleton<ScoreManager>.Instance.score.levelGold >= AchivmentList.GOLD_C_AMOUNT)
         {
             Singleton<Achivment>.Instance.doNotify("achievement_10000_of_gold");
         }
 
-        if (Singleton<ScoreManager>.Instance.score.totalGold + Singleton<ScoreManager>.Instance.score.levelGold >= 20000)
+        if (Singleton<ScoreManager>.Instance.score.totalGold + Singleton<ScoreManager>.Instance.score.levelGold >= AchivmentList.GOLD_D_AMOUNT)
         {
             Singleton<Achivment>.Instance.doNotify("achievement_20000_of_gold");
         }
