@@ -60,8 +60,7 @@ public class WellDone : MonoBehaviour {
 	private bool welldoneshooted = false;
 
 	/// <summary>
-	/// Never cleared in the shown code, so adding_items keeps running every SLOW_SPEED ticks after
-	/// gold reaches zero.
+	/// Never cleared, so adding_items keeps running every SLOW_SPEED ticks after gold reaches zero.
 	/// </summary>
 	private bool add_items = true;
 
